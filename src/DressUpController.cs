@@ -26,15 +26,15 @@ public class DressUpController : MonoBehaviour {
 					if (hit.collider.gameObject.name.Contains ("costume")) {
 
 						// When removable is set, a second tap on the same costume clears the
-						// sprite. A third tap puts it back, because shirtActived still holds that
-						// name.
+						// sprite. A third tap puts it back, because the clearing tap forgets
+						// shirtActived.
 						if(removable && hit.collider.gameObject.name.Equals(shirtActived)){
 							objectToChange.GetComponent<SpriteRenderer> ().sprite = null;
 						}else{
 							objectToChange.GetComponent<SpriteRenderer> ().sprite = hit.collider.gameObject.GetComponent<SpriteRenderer> ().sprite;
 						}
 						StartCoroutine (Animate (hit.collider.gameObject.GetComponent<SpriteRenderer> ().transform, 0.1f, 0.15f));
-						shirtActived = hit.collider.gameObject.name;
+						shirtActived = objectToChange.GetComponent<SpriteRenderer> ().sprite == null ? null : hit.collider.gameObject.name;
 					}
 				}
 			}
