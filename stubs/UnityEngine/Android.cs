@@ -4,8 +4,8 @@ using System.Collections.Generic;
 namespace UnityEngine {
 
 	public class AndroidJavaObject {
-		public readonly string className;
-		public readonly List<string> calls = new List<string>();
+		protected readonly string className;
+		protected readonly List<string> calls = new List<string>();
 		private readonly object[] args;
 
 		public AndroidJavaObject(string className, params object[] args) {
