@@ -69,9 +69,8 @@ public class ButtonClick : MonoBehaviour {
 		RaycastHit2D hit = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector2.zero);
 		if (hit.collider != null) {
 
-			// The named-button checks sit inside this loop, so with several entries in button one
-			// tap can start the matching handler several times. With an empty array no button
-			// responds.
+			// Only the scene buttons are looked up in this loop. The other buttons are checked once
+			// after it, so they respond once a tap whatever the length of button.
 			for (int i = 0; i < button.Length; i++) {
 				if (hit.collider.gameObject.name == button [i].nama) {
 					clickPosition = hit.collider.gameObject.name;
@@ -89,83 +88,83 @@ public class ButtonClick : MonoBehaviour {
 						}
 					}
 				
-				} else if (hit.collider.gameObject.name.Equals ("button_corner_exit")) {
+				}
+			}
+			if (hit.collider.gameObject.name.Equals ("button_corner_exit")) {
 
-					if (Input.GetMouseButtonUp (0) || (Input.touchCount > 0 &&
-					   Input.GetTouch (0).phase == TouchPhase.Ended)) {
-						gameObject.GetComponent<AudioSource> ().Play ();
-						if (gameObject.GetComponent<AudioSource> ().isPlaying) {
-							StartCoroutine (playSoundThenExit ());
-						}
-					}
-
-				} else if (hit.collider.gameObject.name.Equals ("button_corner_back")) {
-
-					if (Input.GetMouseButtonUp (0) || (Input.touchCount > 0 &&
-					   Input.GetTouch (0).phase == TouchPhase.Ended)) {
-						StartCoroutine (Animate (hit.collider.gameObject.transform, 0.1f, 0.15f));
-						gameObject.GetComponent<AudioSource> ().Play ();
-						if (gameObject.GetComponent<AudioSource> ().isPlaying) {
-							StartCoroutine (playSoundThenBack ());
-						}
-					}
-
-				} else if (hit.collider.gameObject.name.Equals ("button_corner_facebook")) {
-
-					if (Input.GetMouseButtonUp (0) || (Input.touchCount > 0 &&
-					   Input.GetTouch (0).phase == TouchPhase.Ended)) {
-						gameObject.GetComponent<AudioSource> ().Play ();
-						if (gameObject.GetComponent<AudioSource> ().isPlaying) {
-							StartCoroutine (playSoundThenLoadURL ("https://www.facebook.com/melrovia.studio"));
-						}
-					}
-
-				} else if (hit.collider.gameObject.name.Equals ("button_corner_googleplay")) {
-
-					if (Input.GetMouseButtonUp (0) || (Input.touchCount > 0 &&
-					   Input.GetTouch (0).phase == TouchPhase.Ended)) {
-						gameObject.GetComponent<AudioSource> ().Play ();
-						if (gameObject.GetComponent<AudioSource> ().isPlaying) {
-							StartCoroutine (playSoundThenLoadURL ("https://play.google.com/store/apps/developer?id=MelroVia%20Studio"));
-						}
-					}
-
-				} else if (hit.collider.gameObject.name.Equals ("button_corner_rate")) {
-
-					if (Input.GetMouseButtonUp (0) || (Input.touchCount > 0 &&
-					   Input.GetTouch (0).phase == TouchPhase.Ended)) {
-						gameObject.GetComponent<AudioSource> ().Play ();
-						if (gameObject.GetComponent<AudioSource> ().isPlaying) {
-							StartCoroutine (playSoundThenLoadURL ("https://play.google.com/store/apps/details?id=com.melrovia.belajarmembaca"));
-						}
-					}
-
-				} else if (hit.collider.gameObject.name.Equals ("button_close_promo")) {
-
-					if (Input.GetMouseButtonUp (0) || (Input.touchCount > 0 &&
-					   Input.GetTouch (0).phase == TouchPhase.Ended)) {
-						gameObject.GetComponent<AudioSource> ().Play ();
-						if (gameObject.GetComponent<AudioSource> ().isPlaying) {
-							StartCoroutine (playSoundThenLoad ("main menu"));
-						}
-					}
-
-				} else if (hit.collider.gameObject.name.Equals ("cross-promo")) {
-
-					// Here continue skips to the next button entry unless a release happened this
-					// frame.
-					if (!Input.GetMouseButtonUp (0)) {
-						if (Input.touchCount <= 0) {
-							continue;
-						}
-						if (Input.GetTouch (0).phase != TouchPhase.Ended) {
-							continue;
-						}
-					}
+				if (Input.GetMouseButtonUp (0) || (Input.touchCount > 0 &&
+				   Input.GetTouch (0).phase == TouchPhase.Ended)) {
 					gameObject.GetComponent<AudioSource> ().Play ();
 					if (gameObject.GetComponent<AudioSource> ().isPlaying) {
-						StartCoroutine (playSoundThenLoadURL ("https://play.google.com/store/apps/details?id=com.melrovia.belajaralquran"));
+						StartCoroutine (playSoundThenExit ());
 					}
+				}
+
+			} else if (hit.collider.gameObject.name.Equals ("button_corner_back")) {
+
+				if (Input.GetMouseButtonUp (0) || (Input.touchCount > 0 &&
+				   Input.GetTouch (0).phase == TouchPhase.Ended)) {
+					StartCoroutine (Animate (hit.collider.gameObject.transform, 0.1f, 0.15f));
+					gameObject.GetComponent<AudioSource> ().Play ();
+					if (gameObject.GetComponent<AudioSource> ().isPlaying) {
+						StartCoroutine (playSoundThenBack ());
+					}
+				}
+
+			} else if (hit.collider.gameObject.name.Equals ("button_corner_facebook")) {
+
+				if (Input.GetMouseButtonUp (0) || (Input.touchCount > 0 &&
+				   Input.GetTouch (0).phase == TouchPhase.Ended)) {
+					gameObject.GetComponent<AudioSource> ().Play ();
+					if (gameObject.GetComponent<AudioSource> ().isPlaying) {
+						StartCoroutine (playSoundThenLoadURL ("https://www.facebook.com/melrovia.studio"));
+					}
+				}
+
+			} else if (hit.collider.gameObject.name.Equals ("button_corner_googleplay")) {
+
+				if (Input.GetMouseButtonUp (0) || (Input.touchCount > 0 &&
+				   Input.GetTouch (0).phase == TouchPhase.Ended)) {
+					gameObject.GetComponent<AudioSource> ().Play ();
+					if (gameObject.GetComponent<AudioSource> ().isPlaying) {
+						StartCoroutine (playSoundThenLoadURL ("https://play.google.com/store/apps/developer?id=MelroVia%20Studio"));
+					}
+				}
+
+			} else if (hit.collider.gameObject.name.Equals ("button_corner_rate")) {
+
+				if (Input.GetMouseButtonUp (0) || (Input.touchCount > 0 &&
+				   Input.GetTouch (0).phase == TouchPhase.Ended)) {
+					gameObject.GetComponent<AudioSource> ().Play ();
+					if (gameObject.GetComponent<AudioSource> ().isPlaying) {
+						StartCoroutine (playSoundThenLoadURL ("https://play.google.com/store/apps/details?id=com.melrovia.belajarmembaca"));
+					}
+				}
+
+			} else if (hit.collider.gameObject.name.Equals ("button_close_promo")) {
+
+				if (Input.GetMouseButtonUp (0) || (Input.touchCount > 0 &&
+				   Input.GetTouch (0).phase == TouchPhase.Ended)) {
+					gameObject.GetComponent<AudioSource> ().Play ();
+					if (gameObject.GetComponent<AudioSource> ().isPlaying) {
+						StartCoroutine (playSoundThenLoad ("main menu"));
+					}
+				}
+
+			} else if (hit.collider.gameObject.name.Equals ("cross-promo")) {
+
+				// Here return ends this frame's handling unless a release happened this frame.
+				if (!Input.GetMouseButtonUp (0)) {
+					if (Input.touchCount <= 0) {
+						return;
+					}
+					if (Input.GetTouch (0).phase != TouchPhase.Ended) {
+						return;
+					}
+				}
+				gameObject.GetComponent<AudioSource> ().Play ();
+				if (gameObject.GetComponent<AudioSource> ().isPlaying) {
+					StartCoroutine (playSoundThenLoadURL ("https://play.google.com/store/apps/details?id=com.melrovia.belajaralquran"));
 				}
 			}
 

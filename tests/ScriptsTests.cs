@@ -33,17 +33,17 @@ public class ScriptsTests {
 	public void BackShowsAnInterstitialOnlyTowardsSelectMenuAndExitQuits() {
 		Scene.Build(1280, 800);
 		Scene.Tap("button_corner_back");
-		Assert.Equal("select menu", Application.loadedLevelName);
-		Assert.Contains("interstitial shown", Engine.asked);
+		Assert.Equal(new[] { "interstitial shown", "level loaded: select menu" }, Engine.asked);
 
+		// The corner buttons don't depend on the scene buttons.
 		Scene.Build(1280, 800);
-		Find("navigation").GetComponent<ButtonClick>().previousScene = "level one";
+		ButtonClick click = Find("navigation").GetComponent<ButtonClick>();
+		click.previousScene = "level one";
+		click.button = new ButtonClick.Buttons[0];
 		Scene.Tap("button_corner_back");
-		Assert.Equal("level one", Application.loadedLevelName);
-		Assert.DoesNotContain("interstitial shown", Engine.asked);
-		Assert.DoesNotContain("quit", Engine.asked);
+		Assert.Equal(new[] { "level loaded: level one" }, Engine.asked);
 		Scene.Tap("button_corner_exit");
-		Assert.Contains("quit", Engine.asked);
+		Assert.Equal(new[] { "level loaded: level one", "quit" }, Engine.asked);
 	}
 
 	[Fact]
@@ -65,6 +65,7 @@ public class ScriptsTests {
 		foreach (string link in new[] { "button_corner_facebook", "button_corner_googleplay", "button_corner_rate", "cross-promo" }) {
 			Scene.Tap(link);
 		}
+		Assert.Equal(4, Engine.asked.Count);
 		Assert.Equal(4, Engine.asked.Where(a => a.StartsWith("URL opened: https://")).Distinct().Count());
 	}
 
@@ -218,12 +219,7 @@ public class ScriptsTests {
 	}
 
 	[Fact]
-	public void ButtonClickIgnoresTapsWithoutButtonsOrClipAndEscapeOverAnObjectAndTakesAnEndedTouch() {
-		Scene.Build(1280, 800);
-		Find("navigation").GetComponent<ButtonClick>().button = new ButtonClick.Buttons[0];
-		Scene.Tap("button_corner_exit");
-		Assert.Empty(Engine.asked);
-
+	public void ButtonClickIgnoresTapsWithoutClipAndEscapeOverAnObjectAndTakesAnEndedTouch() {
 		Scene.Build(1280, 800);
 		Find("navigation").GetComponent<AudioSource>().clip = null;
 		Scene.Tap("button_play");
