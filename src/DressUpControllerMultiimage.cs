@@ -49,6 +49,7 @@ public class DressUpControllerMultiimage : MonoBehaviour {
 							for(int i=0;i<myObjectToChange.Length;i++){
 								myObjectToChange[i].objects.GetComponent<SpriteRenderer> ().sprite = null;
 							}
+							shirtActived = null;
 						}else{
 							for(int i=0;i<myObjectNew.Length;i++){
 								// A tapped "shirt" that matches no set's first sprite name changes

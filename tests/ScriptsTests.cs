@@ -193,7 +193,7 @@ public class ScriptsTests {
 	}
 
 	[Fact]
-	public void ShirtPutsEachTargetsSpriteOfItsSetAndASecondTapClearsThem() {
+	public void ShirtPutsEachTargetsSpriteOfItsSetASecondTapClearsThemAndAThirdPutsThemBack() {
 		Scene.Build(1280, 800);
 		Sprite[] set = Find("menu_shirts").GetComponent<DressUpControllerMultiimage>().myObjectNew[1].objects;
 		Scene.Tap("button_dressup_shirts");
@@ -205,6 +205,9 @@ public class ScriptsTests {
 		Scene.Tap("shirt_blue");
 		Assert.Null(SpriteOn("body_target"));
 		Assert.Null(SpriteOn("sleeve_target"));
+		Scene.Tap("button_dressup_shirts");
+		Scene.Tap("shirt_blue");
+		Assert.Equal(set[1], SpriteOn("body_target"));
 	}
 
 	[Fact]
