@@ -68,25 +68,25 @@ public class ButtonNextPrev : MonoBehaviour {
 					}
 
 				}
+			}
 
-				// Mode buttons jump straight to their page. The value is not checked against
-				// maximumPage.
-				for(int j=0;j<modes.Length;j++){
-					if(hit.collider.gameObject.name == modes[j].mode.name){
+			// Mode buttons jump straight to their page. The value is not checked against
+			// maximumPage.
+			for(int j=0;j<modes.Length;j++){
+				if(hit.collider.gameObject.name == modes[j].mode.name){
 
-						if (!Input.GetMouseButtonUp (0)) {
-							if (Input.touchCount <= 0) {
-								continue;
-							}
-							if (Input.GetTouch (0).phase != TouchPhase.Ended) {
-								continue;
-							}
+					if (!Input.GetMouseButtonUp (0)) {
+						if (Input.touchCount <= 0) {
+							continue;
 						}
-						// A page outside 1..maximumPage leaves every page parked, or makes the
-						// index lookup go out of range.
-						currentPage = modes[j].page;
-						StartCoroutine (playSoundThenOpenPage (currentPage));
+						if (Input.GetTouch (0).phase != TouchPhase.Ended) {
+							continue;
+						}
 					}
+					// A page outside 1..maximumPage leaves every page parked, or makes the
+					// index lookup go out of range.
+					currentPage = modes[j].page;
+					StartCoroutine (playSoundThenOpenPage (currentPage));
 				}
 			}
 		}
