@@ -101,22 +101,21 @@ public class ButtonNextPrev : MonoBehaviour {
 			if(i != index){
 				// x = -200 places inactive pages outside the camera view instead of deactivating
 				// them.
-				Vector3 v = new Vector3(-200, 0, 0);
-				(gameObjectTemp.transform).position = v;
+				gameObjectTemp.transform.position = new Vector3(-200, 0, 0);
 			}else{
-				(gameObjectTemp.transform).position = vectorTransformPosition[index-1];
+				gameObjectTemp.transform.position = vectorTransformPosition[index-1];
 			}
 			// Scale 0 hides the arrow that has no page to go to. With maximumPage 1, index 1 takes
 			// the first branch, so Next stays visible.
 			if(index == 1){
-				(GameObject.Find("buttonPrev").transform).localScale = new Vector3(0, 0, 0);
-				(GameObject.Find("buttonNext").transform).localScale = new Vector3((float)(0.496836), (float)(0.496836), 0);
+				GameObject.Find("buttonPrev").transform.localScale = Vector3.zero;
+				GameObject.Find("buttonNext").transform.localScale = new Vector3(0.496836f, 0.496836f, 0);
 			}else if(index == maximumPage){
-				(GameObject.Find("buttonNext").transform).localScale = new Vector3(0, 0, 0);
-				(GameObject.Find("buttonPrev").transform).localScale = new Vector3((float)(0.496836), (float)(0.496836), 0);
+				GameObject.Find("buttonNext").transform.localScale = Vector3.zero;
+				GameObject.Find("buttonPrev").transform.localScale = new Vector3(0.496836f, 0.496836f, 0);
 			}else{
-				(GameObject.Find("buttonNext").transform).localScale = new Vector3((float)(0.496836), (float)(0.496836), 0);
-				(GameObject.Find("buttonPrev").transform).localScale = new Vector3((float)(0.496836), (float)(0.496836), 0);
+				GameObject.Find("buttonNext").transform.localScale = new Vector3(0.496836f, 0.496836f, 0);
+				GameObject.Find("buttonPrev").transform.localScale = new Vector3(0.496836f, 0.496836f, 0);
 			}
 		}
 	}
