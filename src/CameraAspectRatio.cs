@@ -8,7 +8,7 @@ public class CameraAspectRatio : MonoBehaviour {
     private void Start()
     {
 		const float targetaspect = 1.7777778f;
-		float windowaspect = (float)Screen.width / (float)Screen.height;
+		float windowaspect = (float)Screen.width / Screen.height;
 		float scaleheight = windowaspect / targetaspect;
 		
 		Camera camera = GetComponent<Camera>();

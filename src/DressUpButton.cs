@@ -30,9 +30,9 @@ public class DressUpButton : MonoBehaviour {
 						// Exactly one menu stays active, the one whose buttonObject name equals
 						// the hit name. The others are turned off.
 						if (hit.collider.gameObject.name.Equals (buttonLeftList[i].buttonObject.name)) {
-							(buttonLeftList [i].menuObject).SetActive (true);
+							buttonLeftList [i].menuObject.SetActive (true);
 						} else {
-							(buttonLeftList [i].menuObject).SetActive (false);
+							buttonLeftList [i].menuObject.SetActive (false);
 						}
 					}
 				}

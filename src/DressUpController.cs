@@ -59,6 +59,6 @@ public class DressUpController : MonoBehaviour {
 		yield return new WaitForSeconds(GetComponent<AudioSource>().clip.length);
 		// Every Animate run ends by deactivating this GameObject, so a costume tap hides the whole
 		// menu once the sound ends, just like close.
-		gameObject.SetActive (false);;
+		gameObject.SetActive (false);
 	}
 }

@@ -88,6 +88,6 @@ public class DressUpControllerMultiimage : MonoBehaviour {
 		yield return new WaitForSeconds(GetComponent<AudioSource>().clip.length);
 		// Deactivating this GameObject after the sound hides the menu, so every tap that animates
 		// closes it.
-		gameObject.SetActive (false);;
+		gameObject.SetActive (false);
 	}
 }

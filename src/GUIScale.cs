@@ -10,7 +10,7 @@ public class GUIScale : MonoBehaviour {
 	/// </summary>
 	public static void ResizeGUI()
 	{
-		Vector2 ratio = new Vector2((float)Screen.width/(float)1280, (float)Screen.height/(float)800);
+		Vector2 ratio = new Vector2((float)Screen.width/1280, (float)Screen.height/800);
 
 		GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3(ratio.x, ratio.y, 1));
 	}
