@@ -9,7 +9,7 @@ using System;
 /// </summary>
 public class ButtonScreenshot : MonoBehaviour {
 
-	private string name;
+	private string fileName;
 	private string destination;
 
 	public GameObject [] objectToHide;
@@ -23,10 +23,10 @@ public class ButtonScreenshot : MonoBehaviour {
 			
 			// The timestamp runs to the second, so two taps within one second produce the same
 			// file name and the second capture overwrites the first.
-			name = "PAW_Puppy_" + DateTime.Now.ToString("yyyy-MM-dd-HHmmss") + ".jpg";
+			fileName = "PAW_Puppy_" + DateTime.Now.ToString("yyyy-MM-dd-HHmmss") + ".jpg";
 			// This path has to match where CaptureScreenshot writes a bare file name, because the
 			// share intent points at this path.
-			destination = Application.persistentDataPath + "/" + name;
+			destination = Application.persistentDataPath + "/" + fileName;
 			
 			StartCoroutine(shareScreenshot());
 		}
@@ -69,7 +69,7 @@ public class ButtonScreenshot : MonoBehaviour {
 		// The one-second wait gives the SetActive changes and the hidden banner time to render
 		// before the capture.
 		yield return new WaitForSeconds(1);
-		Application.CaptureScreenshot(name);
+		Application.CaptureScreenshot(fileName);
 
 		// Capturing finishes in a later frame, so the file is given time to exist before the
 		// objects are restored and the share begins.
